@@ -55,4 +55,15 @@ public class MainMenuController : MonoBehaviour
 			Application.Quit();
 		}
 	}
+
+	// The menu's icons call these as buttons; the icons and sounds follow the keys.
+	public void ToggleSound()
+	{
+		PlayerPrefs.SetInt("SOUND_KEY", (PlayerPrefs.GetInt("SOUND_KEY", 1) == 1) ? 0 : 1);
+	}
+
+	public void ToggleVibration()
+	{
+		PlayerPrefs.SetInt("VIBRATION_KEY", (PlayerPrefs.GetInt("VIBRATION_KEY", 1) == 1) ? 0 : 1);
+	}
 }
