@@ -21,9 +21,13 @@ public class AdController : MonoBehaviour {
 
 		string adUnitIdBanner = "YOUR_BANNER_AD_UNIT_ID";
 		string adUnitIdInterstitial = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+		if (interstitialAd != null)
+			interstitialAd.Destroy ();
 		interstitialAd = new InterstitialAd (adUnitIdInterstitial);
 		AdRequest requestInterstitial = new AdRequest.Builder ().Build ();
 		interstitialAd.LoadAd (requestInterstitial);
+		if (bannerView != null)
+			bannerView.Destroy ();
 		bannerView = new BannerView (adUnitIdBanner, AdSize.Banner, AdPosition.Top);
 		AdRequest requestBanner = new AdRequest.Builder().Build();
 		bannerView.LoadAd(requestBanner);

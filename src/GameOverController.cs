@@ -27,6 +27,10 @@ public class GameOverController : MonoBehaviour {
 		AdController.bannerView.AdLoaded += new System.EventHandler<System.EventArgs>(AdLoded);
 	}
 
+	void OnDestroy () {
+		AdController.bannerView.AdLoaded -= new System.EventHandler<System.EventArgs>(AdLoded);
+	}
+
 
 	/// <summary>
 	/// A banner that finishes loading on this screen is hidden here.

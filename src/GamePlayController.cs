@@ -90,6 +90,14 @@ public class GamePlayController : MonoBehaviour {
 		Application.LoadLevel ("GameOverScene");
 	}
 
+	/// <summary>
+	/// The ads outlive the round, so its handlers leave with it.
+	/// </summary>
+	void OnDestroy(){
+		AdController.bannerView.AdLoaded -= new System.EventHandler<System.EventArgs> (AdLoded);
+		AdController.bannerView.AdOpened -= new System.EventHandler<System.EventArgs> (OnClickedBanner);
+		AdController.interstitialAd.AdClosed -= new System.EventHandler<System.EventArgs> (HandleAdClosed);
+	}
 
 
 	// Update is called once per frame

@@ -230,6 +230,10 @@ public class GameTests {
 		AdController.interstitialAd.FireAdClosed ();
 		Engine.Frame ();
 		Assert.Contains ("scene GameOverScene", printed.ToString ());
+		AdController.bannerView.FireAdLoaded ();
+		AdController.bannerView.FireAdOpened ();
+		Assert.DoesNotContain ("banner shown", printed.ToString ());
+		Assert.Equal (1f, Time.timeScale);
 
 		Play ("GamePlayScene");
 		GamePlayController.score = 2600;

@@ -244,6 +244,8 @@ namespace UnityEngine {
 		}
 
 		static void Kill (GameObject o) {
+			foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour> ().Where (b => b.awoken).ToList ())
+				Call (b, "OnDestroy");
 			o.destroyed = true;
 			objects.Remove (o);
 			o.transform.parent = null;

@@ -46,6 +46,11 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("banner shown");
         }
 
+        public void Destroy()
+        {
+            Console.WriteLine("banner destroyed");
+        }
+
         public void Hide()
         {
             Console.WriteLine("banner hidden");
@@ -103,6 +108,11 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             Console.WriteLine("interstitial shown");
+        }
+
+        public void Destroy()
+        {
+            Console.WriteLine("interstitial destroyed");
         }
 
         public void FireAdLoaded()
